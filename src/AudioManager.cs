@@ -46,6 +46,11 @@ public class AudioManager : MonoBehaviour
 		Instance = this;
 	}
 
+	void Start ()
+	{
+		PlayBackground ();
+	}
+
 	public void PlayAttack ()
 	{
 	}
