@@ -114,7 +114,7 @@ public static class MainScene
 		source ("TeslaSound", mainSound, false);
 		source ("FlameSound", mainSound, false);
 		source ("LaserSound", mainSound, false);
-		AudioSource music = source ("Music", mainSound, true);
+		AudioSource music = source ("MusicSound", mainSound, true);
 
 		var audio = new GameObject ("AudioManager").AddComponent<AudioManager> ();
 		foreach (var field in typeof(AudioManager).GetFields ()) {
@@ -241,7 +241,7 @@ public static class MainScene
 		canvas.sPlay = sprite ("play");
 		canvas.lines = lines;
 		canvas.mPosGuild = baseList.transform.GetChild (0);
-		foreach (PointerListener b in screen.transform.GetComponentsInChildren<PointerListener> ()) {
+		foreach (PointerListener b in screen.transform.GetComponentsInChildren<PointerListener> (true)) {
 			b.imgForward = canvas.imgForward;
 			b.btnPause = canvas.imgPause;
 			b.sPause = canvas.sPause;

@@ -27,7 +27,7 @@ namespace GoogleMobileAds.Api
 		Bottom
 	}
 
-	/// <summary>Finishes an ad's load on the next frame.</summary>
+	/// <summary>Finishes an ad's load on the next frame, whatever scene is loaded meanwhile.</summary>
 	class AdLoader : MonoBehaviour
 	{
 		internal Action done;
@@ -40,7 +40,9 @@ namespace GoogleMobileAds.Api
 
 		internal static void load (Action done)
 		{
-			new GameObject ("AdLoader").AddComponent<AdLoader> ().done = done;
+			var go = new GameObject ("AdLoader");
+			DontDestroyOnLoad (go);
+			go.AddComponent<AdLoader> ().done = done;
 		}
 	}
 

@@ -38,6 +38,12 @@ namespace UnityEngine
 			Engine.destroyQueue.Add (o);
 		}
 
+		/// <summary>Keeps a root object through scene loads.</summary>
+		public static void DontDestroyOnLoad (Object target)
+		{
+			((GameObject)target).keep = true;
+		}
+
 		/// <summary>Copies a whole hierarchy into the scene; references inside it point into the copy.</summary>
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 		{
@@ -58,7 +64,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal List<Component> components = new List<Component> ();
-		internal bool inScene = true;
+		internal bool inScene = true, keep;
 		bool active = true;
 		public int layer;
 		public string tag = "Untagged";
@@ -152,20 +158,20 @@ namespace UnityEngine
 			return gameObject.GetComponent<T> ();
 		}
 
-		public T[] GetComponentsInChildren<T> ()
+		public T[] GetComponentsInChildren<T> (bool includeInactive = false)
 		{
 			var found = new List<T> ();
-			collect (transform, found);
+			collect (transform, found, includeInactive);
 			return found.ToArray ();
 		}
 
-		static void collect<T> (Transform t, List<T> found)
+		static void collect<T> (Transform t, List<T> found, bool includeInactive)
 		{
-			if (!t.gameObject.activeInHierarchy)
+			if (!includeInactive && !t.gameObject.activeInHierarchy)
 				return;
 			found.AddRange (t.gameObject.components.OfType<T> ());
 			foreach (Transform child in t)
-				collect (child, found);
+				collect (child, found, includeInactive);
 		}
 
 		internal virtual Component copy ()
