@@ -13,6 +13,7 @@ static class Game
 	static readonly float[][] damages = Global.sTowerDamages.ToArray ();
 	static readonly float[] heath = Global.sEnemyHeath.ToArray ();
 	static readonly int[] price = Global.sEnemyPrice.ToArray ();
+	static readonly float[] speed = Global.sEnemySpeed.ToArray ();
 
 	static Game ()
 	{
@@ -25,6 +26,7 @@ static class Game
 		global::Global.sTowerDamages = damages.ToArray ();
 		global::Global.sEnemyHeath = heath.ToArray ();
 		global::Global.sEnemyPrice = price.ToArray ();
+		global::Global.sEnemySpeed = speed.ToArray ();
 		global::Global.sBonusDefault = 5;
 		Time.timeScale = 1;
 		PlayerPrefs.DeleteAll ();
