@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public Color startColor = Color.white;
 		public float startSize = 1, startSpeed = 1, startLifetime = 1;
-		public bool isPlaying;
 
 		public void Clear ()
 		{
@@ -18,7 +17,6 @@ namespace UnityEngine
 
 		public void Play ()
 		{
-			isPlaying = true;
 		}
 	}
 
