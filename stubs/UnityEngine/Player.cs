@@ -27,18 +27,19 @@ namespace UnityEngine
 			string[] word = line.Trim ().Split (new[] { ' ' }, 2);
 			string arg = word.Length > 1 ? word [1].Trim () : "";
 			float x, y;
+			GameObject go;
 			switch (word [0]) {
 			case "tap":
 				string[] xy = arg.Split (' ');
 				if (xy.Length == 2 && float.TryParse (xy [0], out x) && float.TryParse (xy [1], out y)) {
 					Tap (new Vector3 (x, y, 0));
-				} else if (find (arg) != null) {
-					Tap (Camera.main.WorldToScreenPoint (find (arg).transform.position));
+				} else if ((go = find (arg)) != null) {
+					Tap (Camera.main.WorldToScreenPoint (go.transform.position));
 				}
 				break;
 			case "press":
-				if (find (arg) != null)
-					Press (find (arg));
+				if ((go = find (arg)) != null)
+					Press (go);
 				break;
 			case "key":
 				KeyCode key;
@@ -55,8 +56,8 @@ namespace UnityEngine
 					Wait (seconds);
 				break;
 			case "look":
-				if (find (arg) != null)
-					look (find (arg).transform, "");
+				if ((go = find (arg)) != null)
+					look (go.transform, "");
 				break;
 			case "quit":
 				return false;
