@@ -47,7 +47,8 @@ public class Enemy : MonoBehaviour
 
 	void Update ()
 	{
-		Vector3 way = Map.mLinePoses [nextPos] - transform.position;
+		Vector3 target = Map.mLinePoses [nextPos];
+		Vector3 way = target - transform.position;
 		float step = speed * Time.deltaTime;
 		if (Time.time < frezeEnd) {
 			step *= frezeRate;
@@ -55,7 +56,7 @@ public class Enemy : MonoBehaviour
 		if (way.magnitude > 0) {
 			transform.rotation = Quaternion.LookRotation (way);
 		}
-		transform.position = Vector3.MoveTowards (transform.position, Map.mLinePoses [nextPos], step);
+		transform.position = Vector3.MoveTowards (transform.position, target, step);
 		if (way.magnitude <= step) {
 			nextPos++;
 			if (nextPos >= Map.mLinePoses.Count) {
