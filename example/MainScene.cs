@@ -54,6 +54,7 @@ public static class MainScene
 	{
 		GameObject go = ui (name, parent);
 		go.AddComponent<Image> ();
+		go.AddComponent<Button> ();
 		var listener = go.AddComponent<PointerListener> ();
 		listener.state = state;
 		return listener;

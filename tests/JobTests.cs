@@ -78,7 +78,9 @@ public class JobTests
 		Assert.NotNull (Game.Find ("BuildFx(Clone)"));
 
 		global::Global.sPrice = 5;
-		Game.Do ("tap Base2", "tap Base2", "press BuyMachinegun");
+		Game.Do ("tap Base2");
+		Assert.NotNull (Game.Find ("TowerPanel"));
+		Game.Do ("press BuyMachinegun");
 		Assert.Equal (1, Game.Base (2).childCount);
 		Assert.Equal ("5", Game.Text ("Coins"));
 	}
@@ -87,7 +89,7 @@ public class JobTests
 	public void UpgradePaysTheNextLevelAndSellRefundsHalfOfAllPaid ()
 	{
 		Game.Start ();
-		Game.Do ("tap Base1", "press BuyMachinegun", "tap Base1", "tap Base1");
+		Game.Do ("tap Base1", "press BuyMachinegun", "tap Base1");
 		Assert.Equal ("LEVEL 1", Game.Text ("TowerLevel"));
 		Assert.Equal ("$20", Game.Text ("UpgradePrice"));
 		Assert.Equal ("$5", Game.Text ("SellPrice"));
@@ -151,8 +153,8 @@ public class JobTests
 		Game.Do ("wait 75");
 		Assert.Equal ("VICTORY", Game.Text ("Alert"));
 		Assert.Equal ("12", Game.Text ("Health"));
-		Assert.Equal (Color.yellow, Game.Canvas.pnResult.GetChild (6).GetComponent<Image> ().color);
-		Assert.Equal (Color.black, Game.Canvas.pnResult.GetChild (7).GetComponent<Image> ().color);
+		Assert.Contains ("Star1: yellow\nStar2: yellow\n", Game.Log.ToString ());
+		Assert.DoesNotContain ("Star3", Game.Log.ToString ());
 		Assert.Equal (2, PlayerPrefs.GetInt ("KEY_LEVEL"));
 		Assert.Contains ("sound: Firework", Game.Log.ToString ().Replace ("effect1", "Firework"));
 		Game.Do ("wait 5");
@@ -164,11 +166,14 @@ public class JobTests
 	[Fact]
 	public void PauseStopsTheGameAndFastForwardDoublesIt ()
 	{
+		string prefs = Path.GetTempFileName ();
 		Game.Start ();
-		Game.Do ("press Pause");
+		Player.Run ("Main", new StringReader ("press Pause\nwait 10\npress Restart\npress Pause\nwait 10\n"), prefs);
+		File.Delete (prefs);
 		Assert.Equal (0, Time.timeScale);
+		Assert.DoesNotContain ("WARNING", Game.Log.ToString ());
 		Assert.NotNull (Game.Find ("PauseMenu"));
-		Assert.EndsWith ("ad: banner shown\n", Game.Log.ToString ());
+		Assert.EndsWith ("Pause: play\nPauseMenu shown\nad: banner shown\n", Game.Log.ToString ());
 		Game.Do ("press Resume");
 		Assert.Equal (1, Time.timeScale);
 		Assert.Null (Game.Find ("PauseMenu"));
@@ -210,6 +215,7 @@ public class JobTests
 		Game.Do ("press Pause", "press Quality", "press Music", "press Sound");
 		Assert.Equal ("QUALITY: MEDIUM", Game.Text ("QualityText"));
 		Assert.Null (Game.Find ("MusicSound"));
+		Assert.Contains ("MusicIcon: black\n", Game.Log.ToString ());
 		Game.Do ("press Resume", "tap Base1");
 		Assert.DoesNotContain ("gFlag", Game.Log.ToString ());
 		Game.Do ("press Pause", "press Restart", "wait 0.1");
@@ -259,7 +265,7 @@ public class JobTests
 		Assert.EndsWith ("2. Tap the tower", Game.Text ("Guide"));
 		Game.Do ("press BuyMachinegun");
 		Assert.EndsWith ("3. Tap the tower base", Game.Text ("Guide"));
-		Game.Do ("tap Base1", "tap Base1");
+		Game.Do ("tap Base1");
 		Assert.EndsWith ("4. Upgrade tower", Game.Text ("Guide"));
 		Game.Do ("press Upgrade");
 		Assert.EndsWith ("5. Great job. Enjoy it!", Game.Text ("Guide"));

@@ -115,10 +115,35 @@ namespace UnityEngine.UI
 		}
 	}
 
+	/// <summary>A change of colour or sprite is shown as a line on the console; the scene's own values are not.</summary>
 	public class Image : Behaviour
 	{
-		public Sprite sprite;
-		public Color color = Color.white;
+		Sprite shownSprite;
+		Color shownColor = Color.white;
+
+		public Sprite sprite {
+			get { return shownSprite; }
+			set {
+				if (!ReferenceEquals (shownSprite, value))
+					show (value == null ? "none" : value.name);
+				shownSprite = value;
+			}
+		}
+
+		public Color color {
+			get { return shownColor; }
+			set {
+				if (!shownColor.Equals (value))
+					show (value.Equals (Color.white) ? "white" : value.Equals (Color.black) ? "black" : value.Equals (Color.yellow) ? "yellow" : string.Format ("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", value.r, value.g, value.b, value.a));
+				shownColor = value;
+			}
+		}
+
+		void show (string value)
+		{
+			if (gameObject.inScene && !Engine.building)
+				Debug.Log (name + ": " + value);
+		}
 	}
 
 	public class Button : Behaviour

@@ -16,8 +16,11 @@ namespace UnityEngine
 			PlayerPrefs.Load (prefsPath);
 			Engine.LoadLevel (scene);
 			string line;
-			while ((line = input.ReadLine ()) != null && Do (line)) {
-			}
+			do {
+				// No command acts before a loaded scene's first frame.
+				if (Engine.loaded)
+					Engine.Frame ();
+			} while ((line = input.ReadLine ()) != null && Do (line));
 			PlayerPrefs.Save (prefsPath);
 		}
 
@@ -86,16 +89,21 @@ namespace UnityEngine
 			Engine.Frame ();
 		}
 
-		/// <summary>Touches a UI object: pointer down and up, then its button's onClick, then a frame.</summary>
+		/// <summary>
+		/// Touches a UI object as a finger does: pointer down, a frame in which the screen is touched at
+		/// the object, pointer up and its button's onClick, then a frame. Only a Button is selected.
+		/// </summary>
 		public static void Press (GameObject go)
 		{
-			var data = new PointerEventData { selectedObject = go };
+			Button button = go.GetComponent<Button> ();
+			var data = new PointerEventData { selectedObject = button != null ? go : null };
 			foreach (var h in go.components.OfType<IPointerDownHandler> ().ToList ())
 				h.OnPointerDown (data);
+			Tap (go.transform.position);
 			foreach (var h in go.components.OfType<IPointerUpHandler> ().ToList ())
 				h.OnPointerUp (data);
-			if (go.GetComponent<Button> () != null)
-				go.GetComponent<Button> ().onClick.Invoke ();
+			if (button != null)
+				button.onClick.Invoke ();
 			Engine.Frame ();
 		}
 
