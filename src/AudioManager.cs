@@ -78,7 +78,8 @@ public class AudioManager : MonoBehaviour
 		if (PlayerPrefs.GetInt ("MusicMusic") == 0) {
 			background.Play ();
 		} else {
-			background.Stop ();
+			// The Music button turns the music back on by activating this object.
+			background.gameObject.SetActive (false);
 		}
 	}
 

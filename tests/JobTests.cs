@@ -215,14 +215,17 @@ public class JobTests
 		Game.Do ("press Pause", "press Quality", "press Music", "press Sound");
 		Assert.Equal ("QUALITY: MEDIUM", Game.Text ("QualityText"));
 		Assert.Null (Game.Find ("MusicSound"));
-		Assert.Contains ("MusicIcon: black\n", Game.Log.ToString ());
+		Assert.Contains ("MusicIcon: black\nsound stopped: MusicSound\n", Game.Log.ToString ());
 		Game.Do ("press Resume", "tap Base1");
 		Assert.DoesNotContain ("gFlag", Game.Log.ToString ());
 		Game.Do ("press Pause", "press Restart", "wait 0.1");
 		Assert.Equal ("QUALITY: MEDIUM", Game.Canvas.txQuality.text);
 		Assert.Equal (Color.black, Game.Canvas.imgMusic.color);
-		Assert.False (Game.Find ("MusicSound").GetComponent<AudioSource> ().isPlaying);
+		Assert.Null (Game.Find ("MusicSound"));
 		Assert.Equal (Color.black, Game.Canvas.imgSound.color);
+		Game.Do ("press Pause", "press Music");
+		Assert.True (Game.Find ("MusicSound").GetComponent<AudioSource> ().isPlaying);
+		Assert.EndsWith ("MusicIcon: white\nsound: MusicSound\n", Game.Log.ToString ());
 	}
 
 	[Fact]

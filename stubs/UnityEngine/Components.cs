@@ -54,7 +54,7 @@ namespace UnityEngine
 
 		void OnDisable ()
 		{
-			isPlaying = false;
+			Stop ();
 		}
 
 		public void Play ()
