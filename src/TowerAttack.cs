@@ -12,18 +12,31 @@ public class TowerAttack : MonoBehaviour
 	public static void InitAttack (TowerModel model, GameObject attack, GameObject enemy)
 	{
 		AudioManager.Instance.PlayTowerInit (model.state);
+		// Fire and acid loop FlameSound, the laser LaserSound, until TowerRange.turnOffWeapon stops them.
+		if (PlayerPrefs.GetInt ("MusicSound") == 0 && (model.state == 3 || model.state == 6 || model.state == 8)) {
+			GameObject.Find ("MainSound").transform.GetChild (model.state == 3 ? 2 : 1).gameObject.SetActive (true);
+		}
 		if (attack.GetComponent<EffectAria> () != null) {
 			GameObject go = Instantiate (attack, attack.transform.position, attack.transform.rotation) as GameObject;
 			go.GetComponent<EffectAria> ().mModel = model;
 			go.AddComponent<TowerAttack> ().enemy = enemy;
 		} else {
 			enemy.GetComponent<Enemy> ().setAttack (model);
-			LineRenderer line = attack.GetComponent<LineRenderer> ();
-			if (line != null) {
-				line.enabled = true;
-				line.SetPosition (0, attack.transform.position);
-				line.SetPosition (1, enemy.transform.position);
+			showBeam (attack.transform, enemy);
+			// The level-3 laser has a second beam on weapon child 3.
+			if (model.state == 3 && model.level == 3) {
+				showBeam (attack.transform.parent.GetChild (3), enemy);
 			}
+		}
+	}
+
+	static void showBeam (Transform from, GameObject enemy)
+	{
+		LineRenderer line = from.GetComponent<LineRenderer> ();
+		if (line != null) {
+			line.enabled = true;
+			line.SetPosition (0, from.position);
+			line.SetPosition (1, enemy.transform.position);
 		}
 	}
 

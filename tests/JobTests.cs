@@ -131,6 +131,25 @@ public class JobTests
 	}
 
 	[Fact]
+	public void FireAndLaserStartTheirLoopSoundsAndTheThirdLaserLevelDrawsItsSecondBeam ()
+	{
+		string save = Game.Save (1, 20, 100, "0_6_1*1_3_3*", "1_1000_1_-42_0_0_8*");
+		Game.Start (save);
+		Game.Do ("wait 14");
+		Assert.Contains ("sound: FlameSound", Game.Log.ToString ());
+		Assert.Contains ("sound: LaserSound", Game.Log.ToString ());
+		Transform weapon = Game.Base (2).GetChild (1).GetChild (0).GetChild (1);
+		LineRenderer beam = weapon.GetChild (3).GetComponent<LineRenderer> ();
+		Assert.Equal (weapon.GetChild (3).position, beam.positions [0]);
+		Assert.InRange (beam.positions [1].z, 5f, 20f);
+
+		Game.Start (save, ("MusicSound", 1));
+		Game.Do ("wait 14");
+		Assert.DoesNotContain ("Flame", Game.Log.ToString ());
+		Assert.DoesNotContain ("Laser", Game.Log.ToString ().Replace ("PriceLaser", ""));
+	}
+
+	[Fact]
 	public void AcidBurnsEverySecondWhileItsEffectLasts ()
 	{
 		Game.Start (Game.Save (1, 20, 100, "", "1_100_1_-45_0_0_1*"));
