@@ -108,21 +108,24 @@ public class TowerRange : MonoBehaviour {
 		if (col.tag.Equals ("Enemy")) {
 			if (col.GetComponent<Enemy> ().curHeath > 0) {
 				DetectTarget (col);
-				MoveToTarget ();
-				UpdateWeapon ();
+				// Only the target's stay aims and fires, so more enemies in range change neither pace.
+				if (col.gameObject == enemy) {
+					MoveToTarget ();
+					UpdateWeapon ();
+				}
 			}
 		}
 	}
 
 	void OnTriggerExit(Collider col) {
-		if (col.tag.Equals ("Enemy")) {
+		if (col.tag.Equals ("Enemy") && col.gameObject == enemy) {
 			TurretShutdown ();
 		}
 	}
 
 	void UpdateWeapon() {
-		// timeAttack is the number of seconds between shots. With 0, it fires on every
-		// trigger-stay call.
+		// timeAttack is the number of seconds between shots. With 0, it fires on each of the
+		// target's trigger-stay calls.
 		if (Time.time - curTime >= timeAttack) {
 			Transform attack = null;
 			if (state == 2) {

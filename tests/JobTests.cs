@@ -150,6 +150,15 @@ public class JobTests
 	}
 
 	[Fact]
+	public void PlasmaChargesAtItsOwnPaceWithTwoEnemiesInRange ()
+	{
+		Game.Start (Game.Save (1, 20, 100, "0_7_1*", "1_1000000_1_-42_0_0_1*1_1000000_1_-42_0_0_1*"));
+		Game.Do ("wait 4");
+		Transform muzzle = Game.Base (1).GetChild (1).GetChild (0).GetChild (1).GetChild (0).GetChild (0);
+		Assert.InRange (muzzle.GetComponent<ParticleSystem> ().startSize, 0.5f, 1f);
+	}
+
+	[Fact]
 	public void AcidBurnsEverySecondWhileItsEffectLasts ()
 	{
 		Game.Start (Game.Save (1, 20, 100, "", "1_100_1_-45_0_0_1*"));
