@@ -51,7 +51,7 @@ public class InitMap : MonoBehaviour
 				if (Global.sCurWave >= 410) {
 						int wave = Global.sCurWave - 410;
 						//15.000.000 + 150.000 * wave;
-						wave += 15000000 + wave * 150000;
+						wave = 15000000 + wave * 150000;
 						Global.sEnemyHeath [0] = wave * 5f;
 						Global.sEnemyHeath [1] = wave * 5f;
 						Global.sEnemyHeath [2] = wave * 5f;
@@ -73,14 +73,19 @@ public class InitMap : MonoBehaviour
 						Global.sEnemyHeath [5] = 6000000;
 						Global.sEnemyHeath [6] = 7500000;
 						Global.sEnemyHeath [7] = 15000000;
-				} else if (Global.sCurWave >= 140) {
+				}
+				// A restored wave skips the waves before it, so each lower tier up to 290 applies too.
+				if (Global.sCurWave >= 140 && Global.sCurWave < 290) {
 						Global.sEnemyHeath [3] = 4500000;
 						Global.sEnemyHeath [4] = 4500000;
-				} else if (Global.sCurWave >= 120) {
+				}
+				if (Global.sCurWave >= 120 && Global.sCurWave < 290) {
 						Global.sEnemyHeath [2] = 1500000;
-				} else if (Global.sCurWave >= 105) {
+				}
+				if (Global.sCurWave >= 105 && Global.sCurWave < 290) {
 						Global.sEnemyHeath [1] = 225000;
-				} else if (Global.sCurWave >= 95) {
+				}
+				if (Global.sCurWave >= 95 && Global.sCurWave < 290) {
 						Global.sEnemyHeath [0] = 300000;
 				}
 		}

@@ -67,7 +67,7 @@ public class RuleTests
 	[InlineData (30, 20, 40, 80)]
 	[InlineData (40, 50, 40, 80)]
 	[InlineData (95, 10, 300000, 80)]
-	[InlineData (105, 10, 40, 225000)]
+	[InlineData (105, 10, 300000, 225000)]
 	[InlineData (410, 10, 75000000, 75000000)]
 	public void WaveStartSetsTheBonusAndEnemyHealth (int wave, int bonus, float heath1, float heath2)
 	{
