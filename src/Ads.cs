@@ -55,6 +55,10 @@ public class Ads {
 		ads ++;
 		if (ads >= size) {
 			ads = 0;
+			// An earlier interstitial is released before a new one takes its place.
+			if (interstitial != null) {
+				interstitial.Destroy ();
+			}
 			// Create an empty ad request.
 			interstitial = new InterstitialAd (Ads.adUnitId2);
 			AdRequest request = new AdRequest.Builder().Build();

@@ -97,5 +97,11 @@ namespace GoogleMobileAds.Api
 			if (loaded)
 				Debug.Log ("ad: interstitial shown");
 		}
+
+		/// <summary>Drops the ad's handlers, so a load still pending shows nothing.</summary>
+		public void Destroy ()
+		{
+			AdLoaded = null;
+		}
 	}
 }
