@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Applies a tower's hit to enemies entering this trigger, choosing the pooled hit effect by this
@@ -9,8 +8,6 @@ public class EffectAria : MonoBehaviour
 {
 	public GameObject mTower;
 	public TowerModel mModel;
-
-	static Dictionary<string, int> ey;
 
 	void OnTriggerEnter (Collider col)
 	{
