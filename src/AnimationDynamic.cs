@@ -17,8 +17,7 @@ public class AnimationDynamic : MonoBehaviour {
 			var pos = transform.position;
 			pos.y += 200 * Time.deltaTime;
 			transform.position = pos;
-			pos = transform.localScale + Vector3.one * Time.deltaTime;
-			transform.localScale = pos;
+			transform.localScale += Vector3.one * Time.deltaTime;
 		}
 	}
 }
