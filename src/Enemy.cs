@@ -49,15 +49,16 @@ public class Enemy : MonoBehaviour
 	{
 		Vector3 target = Map.mLinePoses [nextPos];
 		Vector3 way = target - transform.position;
+		float distance = way.magnitude;
 		float step = speed * Time.deltaTime;
 		if (Time.time < frezeEnd) {
 			step *= frezeRate;
 		}
-		if (way.magnitude > 0) {
+		if (distance > 0) {
 			transform.rotation = Quaternion.LookRotation (way);
 		}
 		transform.position = Vector3.MoveTowards (transform.position, target, step);
-		if (way.magnitude <= step) {
+		if (distance <= step) {
 			nextPos++;
 			if (nextPos >= Map.mLinePoses.Count) {
 				escape ();
